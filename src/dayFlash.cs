@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class dayFlash : MonoBehaviour {
+
+	private TextMesh dayFlasht;
+	private int currentDay;
+	private int transDay;
+	private float timeytime;
+
+
+	// Use this for initialization
+	void Start () {
+		dayFlasht = (TextMesh) GameObject.Find("gui_dayFlash").GetComponent("TextMesh");
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+		// Run in FixedUpdate, so the day banner is checked at a fixed rate.
+		transcendent trans = (transcendent)GameObject.Find("transcendent").GetComponent("transcendent");
+		transDay = trans.daycount;
+		// Counts up one day per step until it matches daycount, showing the banner each time.
+		if(currentDay < transDay){
+			currentDay ++;
+			dayFlasht.text = "Day " + currentDay;
+			dayFlasht.renderer.enabled = true;
+			timeytime = Time.time;
+		}
+		// Hides the banner once a second has passed; a timeytime of 0 means no banner is showing.
+		if(timeytime+1f < Time.time && timeytime != 0){
+			dayFlasht.renderer.enabled = false;
+			timeytime = 0;
+		}
+	}
+}

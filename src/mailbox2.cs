@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class mailbox2 : MonoBehaviour {
+	private bool paperDelivered;
+	
+	void OnBecameInvisible()
+	{
+		mailtrigger paperLand = (mailtrigger) transform.Find("trigger").GetComponent("mailtrigger");
+		// Adds rage when the box leaves view without a delivery.
+		if(mailtrigger.paperDelivered == false){
+			Rage.incrementRage();
+			Debug.Log("nopaper4u ow");
+		}
+		
+	}
+}
