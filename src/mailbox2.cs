@@ -7,7 +7,7 @@ public class mailbox2 : MonoBehaviour {
 	{
 		mailtrigger paperLand = (mailtrigger) transform.Find("trigger").GetComponent("mailtrigger");
 		// Adds rage when the box leaves view without a delivery.
-		if(mailtrigger.paperDelivered == false){
+		if(paperLand.paperDelivered == false){
 			Rage.incrementRage();
 			Debug.Log("nopaper4u ow");
 		}
