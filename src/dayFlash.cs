@@ -5,7 +5,7 @@ public class dayFlash : MonoBehaviour {
 	private TextMesh dayFlasht;
 	private int currentDay;
 	private int transDay;
-	private float timeytime;
+	private float timeytime = -1f;
 
 
 	// Use this for initialization
@@ -25,10 +25,10 @@ public class dayFlash : MonoBehaviour {
 			dayFlasht.renderer.enabled = true;
 			timeytime = Time.time;
 		}
-		// Hides the banner once a second has passed; a timeytime of 0 means no banner is showing.
-		if(timeytime+1f < Time.time && timeytime != 0){
+		// Hides the banner once a second has passed; a timeytime of -1 means no banner is showing.
+		if(timeytime+1f < Time.time && timeytime != -1){
 			dayFlasht.renderer.enabled = false;
-			timeytime = 0;
+			timeytime = -1;
 		}
 	}
 }

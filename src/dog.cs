@@ -105,8 +105,10 @@ public class Dog : MonoBehaviour {
 			currentState = states.PATROLLING;
 			neutralState();
 			enterPatrolling();
-			// Sets the animator by hand, since stateManager will not run again while lockState
-			// holds.
+			// Sets the sounds and the animator by hand, since stateManager will not run again while
+			// lockState holds.
+			chasingNoise.Stop();
+			patrollingNoise.Play();
 			animator.SetInteger("dogState",1);
 			Vector3 dogTransformation = transform.localScale;
 			dogTransformation.x = (dogTransformation.x*-1);

@@ -218,6 +218,8 @@ public class JobTests {
 		Play("10");
 		Assert.Equal(1, DogState);
 		Assert.True(X("Dog") < 50.5f);
+		Dog script = Find("Dog").GetComponent<Dog>();
+		Assert.True(script.patrollingNoise.isPlaying && !script.chasingNoise.isPlaying);
 	}
 
 	[Fact]
