@@ -5,7 +5,7 @@ public class dayFlash : MonoBehaviour {
 	private TextMesh dayFlasht;
 	private int currentDay;
 	private int transDay;
-	private float timeytime = -1f;
+	private float shownTime = -1f;
 
 
 	// Use this for initialization
@@ -23,12 +23,12 @@ public class dayFlash : MonoBehaviour {
 			currentDay ++;
 			dayFlasht.text = "Day " + currentDay;
 			dayFlasht.renderer.enabled = true;
-			timeytime = Time.time;
+			shownTime = Time.time;
 		}
-		// Hides the banner once a second has passed; a timeytime of -1 means no banner is showing.
-		if(timeytime+1f < Time.time && timeytime != -1){
+		// Hides the banner once a second has passed; a shownTime of -1 means no banner is showing.
+		if(shownTime+1f < Time.time && shownTime != -1){
 			dayFlasht.renderer.enabled = false;
-			timeytime = -1;
+			shownTime = -1;
 		}
 	}
 }
