@@ -109,7 +109,7 @@ public class Dog : MonoBehaviour {
 			// lockState holds.
 			chasingNoise.Stop();
 			patrollingNoise.Play();
-			animator.SetInteger("dogState",1);
+			animator.SetInteger("dogState",(int)states.PATROLLING);
 			Vector3 dogTransformation = transform.localScale;
 			dogTransformation.x = (dogTransformation.x*-1);
 			transform.localScale = dogTransformation;
