@@ -4,8 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of JOBS.md, then the rules they rest on; each starts from a fresh load of the
-// example's levels and plays frames as the example does.
+// A test for each thing the game does, then the rules those rest on; each starts from a fresh
+// load of the example's levels and plays frames as the example does.
 public class JobTests {
 	public JobTests() {
 		Rage.rage = 0;
